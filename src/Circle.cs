@@ -48,6 +48,7 @@ public class Circle : MonoBehaviour {
 		thisTransfrom = transform;
 		tk2d = camera.GetComponent<tk2dCamera>();
 		Common.playGame = true;
+		Common.die = false;
 		
 	}
 	// Use this for initialization

@@ -23,10 +23,9 @@ public class LoadQue : MonoBehaviour {
 		listQue = new List<GameObject>();
 	}
 	void Start () {
-		// Unlike ControlCircle, the level is not capped at 40 here, so a level above 40 asks the
-		// map for an index past 39.
+		// Capped at 40 as in ControlCircle, so a level above 40 plays the last map entry.
 		int key = PlayerPrefs.GetInt("hasLevelaa");
-		objectMap = MapScript.GetObjectMap(key -1);
+		objectMap = MapScript.GetObjectMap(Mathf.Min(key,40) -1);
 		countQue = objectMap.que;
 		// AddDataList is expected to fill listQue with at least countQue objects. listToaDo must
 		// also hold countQue entries.

@@ -44,7 +44,7 @@ public static class MapScript  {
 							qua=sString[4];
 							bong=sString[5];
 						}
-						listObjectMap.Add(new ObjectMap(listString,type,speed,win,qua,bong));
+						listObjectMap.Add(new ObjectMap(listString,speed,type,win,qua,bong));
 						listString.Clear();
 					}else{
 						listString.Add(line);

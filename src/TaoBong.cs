@@ -28,9 +28,9 @@ public class TaoBong : MonoBehaviour {
 	}
 	// Use this for initialization
 	void Start () {
-		// Levels count from 1, so level 1 reads map entry 0.
+		// Levels count from 1, so level 1 reads map entry 0. Past 40 the last entry is played.
 		level=PlayerPrefs.GetInt("hasLevelaa");
-		objectMap=MapScript.GetObjectMap(level-1);
+		objectMap=MapScript.GetObjectMap(Mathf.Min(level,40)-1);
 		soBong=objectMap.bong;
 		// Balls must exist before their bounds and slots are read, and slots must exist before
 		// balls are placed.

@@ -117,6 +117,7 @@ public class SceneTests : GameTest {
 		Assert.Equal(new object[] { 30f, 1 }, new object[] { circle.Speed, circle.Type });
 		Assert.Equal(new[] { "Touch 3", "Perfect 2", "1" }, new[] { Text("Touch"), Text("Perfect"), Text("Level(Clone)") });
 		Assert.True(GameObject.Find("ControlCircle").GetComponent<AudioSource>().isPlaying);
+		Assert.Equal(circle.transform.position, GameObject.Find("Level(Clone)").transform.position);
 		LoadQue loadQue = GameObject.Find("LoadQue").GetComponent<LoadQue>();
 		GameObject[] sockets = All("Que(Clone)");
 		Assert.Equal(4, sockets.Length);

@@ -3,7 +3,6 @@
 using UnityEngine;
 
 public class Gesture {
-	public Vector2 position;
 	public GameObject pickObject;
 }
 
@@ -14,7 +13,7 @@ public class EasyTouch : MonoBehaviour {
 	void Update() {
 		if(Input.GetMouseButtonDown(0) && On_TouchStart != null) {
 			RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
-			On_TouchStart(new Gesture { position = Input.mousePosition, pickObject = hit.collider == null ? null : hit.collider.gameObject });
+			On_TouchStart(new Gesture { pickObject = hit.collider == null ? null : hit.collider.gameObject });
 		}
 	}
 }

@@ -64,7 +64,7 @@ namespace UnityEngine {
 		public static int width = 640, height = 1136, sleepTimeout;
 	}
 
-	public enum RuntimePlatform { Android, IPhonePlayer, WindowsPlayer }
+	public enum RuntimePlatform { Android, WindowsPlayer }
 
 	public static class Application {
 		public static int targetFrameRate = -1;
@@ -204,7 +204,6 @@ namespace UnityEngine {
 			T c = GetComponent<T>();
 			return c == null && transform.parent != null ? transform.parent.GetComponentInParent<T>() : c;
 		}
-		public bool CompareTag(string tag) { return gameObject.CompareTag(tag); }
 		internal Component Copy() { return (Component)MemberwiseClone(); }
 	}
 

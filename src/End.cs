@@ -26,6 +26,8 @@ public class End : MonoBehaviour {
 	bool connectionInternet;
 	
 	bool click;
+	// Retries of the photos request since the last login.
+	int lanThu;
 	
 	#region proerty facebook
 		private static List<object> friends = null;
@@ -83,7 +85,7 @@ public class End : MonoBehaviour {
 				}
 				
 				// click blocks repeated share taps. On this screen only the no-connection dialog
-				// clears it again.
+				// or a failed login clear it again.
 				if(hit.transform.gameObject == btnFacebook && !click){
 					if(Common.sound){
 						audio.PlayOneShot(audioBtn);
@@ -148,6 +150,11 @@ public class End : MonoBehaviour {
         {
             OnLoggedIn();
         }
+        else
+        {
+            // Login cancelled or failed: share can be tapped again.
+            click = false;
+        }
     }
 	
 	void OnHideUnity(bool isGameShown)
@@ -170,6 +177,7 @@ public class End : MonoBehaviour {
     {
         Util.Log("Logged in. ID: " + FB.UserId);
         ShareFaceBook();
+        lanThu = 0;
         // After the feed dialog opens, the user's photos are requested.
         FB.API(meQueryString, Facebook.HttpMethod.GET, APICallback);
     }
@@ -179,12 +187,13 @@ public class End : MonoBehaviour {
 	void APICallback(FBResult result)
     {
         Util.Log("APICallback");
-        // A failed request is retried at once with no limit.
+        // A failed request is retried at once, 3 times at most.
         if (result.Error != null)
         {
             Util.LogError(result.Error);
             // Let's just try again
-            FB.API(meQueryString, Facebook.HttpMethod.GET, APICallback);
+            if (lanThu++ < 3)
+                FB.API(meQueryString, Facebook.HttpMethod.GET, APICallback);
             return;
         }
         profile = Util.DeserializeJSONProfile(result.Text);

@@ -27,6 +27,8 @@ public class Home : MonoBehaviour {
 	bool connectionInternet;
 	
 	bool click;
+	// Retries of the photos request since the last login.
+	int lanThu;
 	private string meQueryString = "me/photos";
 	
 	// Use this for initialization
@@ -76,8 +78,8 @@ public class Home : MonoBehaviour {
 					Debug.Log(Common.sound);
 				}
 				
-				// While click is true, Play and Share are both locked. RensatroCallBack or
-				// DisableDialog unlock them.
+				// While click is true, Play and Share are both locked. RensatroCallBack,
+				// DisableDialog or a failed login unlock them.
 				if(hit.transform.gameObject == btnFacebook && !click){
 						
 						if(Common.sound){
@@ -142,6 +144,11 @@ public class Home : MonoBehaviour {
         {
             OnLoggedIn();
         }
+        else
+        {
+            // Login cancelled or failed: share can be tapped again.
+            click = false;
+        }
     }
 	
 	void OnHideUnity(bool isGameShown)
@@ -164,6 +171,7 @@ public class Home : MonoBehaviour {
     {
         Util.Log("Logged in. ID: " + FB.UserId);
         ShareFaceBook();
+        lanThu = 0;
         FB.API(meQueryString, Facebook.HttpMethod.GET, APICallback);
     }
 	
@@ -172,12 +180,13 @@ public class Home : MonoBehaviour {
 	void APICallback(FBResult result)
     {
         Util.Log("APICallback");
-        // A failed request is retried at once with no limit.
+        // A failed request is retried at once, 3 times at most.
         if (result.Error != null)
         {
             Util.LogError(result.Error);
             // Let's just try again
-            FB.API(meQueryString, Facebook.HttpMethod.GET, APICallback);
+            if (lanThu++ < 3)
+                FB.API(meQueryString, Facebook.HttpMethod.GET, APICallback);
             return;
         }
         profile = Util.DeserializeJSONProfile(result.Text);

@@ -15,6 +15,10 @@ public class Monster : MonoBehaviour {
 		EasyTouch.On_TouchStart +=new EasyTouch.TouchStartHandler(On_TouchStart);	
 	}
 	
+	void OnDisable(){
+		EasyTouch.On_TouchStart -=new EasyTouch.TouchStartHandler(On_TouchStart);
+	}
+	
 	// Catch the touch event start and destroy the ball
 	void On_TouchStart(Gesture gesture)
 	{

@@ -1,6 +1,6 @@
-// Stand-in for the Facebook SDK for Unity, a sign-in service: it logs in whoever asks, keeps what
-// is posted and answers API calls from its own state, each callback a frame later. It fetches
-// nothing.
+// Stand-in for the Facebook SDK for Unity, a sign-in service: it logs in whoever asks unless a
+// test cancels, keeps what is posted and answers API calls from its own state, each callback a
+// frame later. It fetches nothing.
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json;
@@ -27,6 +27,8 @@ namespace Facebook {
 		public static Dictionary<string, string> Posted;
 		/// <summary>How many of the next API calls fail.</summary>
 		public static int ApiErrors;
+		/// <summary>Set by a test: the user cancels the login dialog.</summary>
+		public static bool LoginCancelled;
 
 		static void Later(FacebookDelegate callback, FBResult result) {
 			if(callback != null) Engine.ticks.Add(() => { callback(result); return true; });
@@ -37,6 +39,10 @@ namespace Facebook {
 		}
 
 		public static void Login(string scope = "", FacebookDelegate callback = null) {
+			if(LoginCancelled) {
+				Later(callback, new FBResult { Error = "login cancelled" });
+				return;
+			}
 			IsLoggedIn = true;
 			UserId = "1";
 			Scope = scope;

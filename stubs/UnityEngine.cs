@@ -178,6 +178,7 @@ namespace UnityEngine {
 		public bool CompareTag(string tag) { return this.tag == tag; }
 		public void SetActive(bool value) {
 			if(active == value) return;
+			if(!value) Engine.Sleep(this);
 			active = value;
 			if(value) Engine.Wake(this, true);
 		}

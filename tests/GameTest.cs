@@ -21,7 +21,7 @@ public abstract class GameTest : IDisposable {
 		Scenes.Register();
 		Common.playGame = Common.sound = Common.die = Common.winner = false;
 		Common.score = Common.countBall = Common.countBallWin = 0;
-		FB.IsLoggedIn = false;
+		FB.IsLoggedIn = FB.LoginCancelled = false;
 		FB.Posted = null;
 		FB.ApiErrors = 0;
 		// Nothing listens on port 1

@@ -108,6 +108,22 @@ public class SceneTests : GameTest {
 		Assert.Contains("APICallback\nError: the request failed\nAPICallback\nSystem.Collections.Generic.Dictionary", log.ToString().Replace("\r", ""));
 	}
 
+	[Theory]
+	[InlineData("Home")]
+	[InlineData("End")]
+	public void ShareWorksAgainAfterACancelledLoginAndRetriesAFailedRequest3Times(string scene) {
+		Online();
+		FB.LoginCancelled = true;
+		Engine.Load(scene);
+		Engine.Tap("Share");
+		Engine.Run(0.1f);
+		FB.LoginCancelled = false;
+		FB.ApiErrors = 10;
+		Engine.Tap("Share");
+		Engine.Run(1);
+		Assert.Equal(6, FB.ApiErrors);
+	}
+
 	[Fact]
 	public void PlaySetsUpTheSavedLevel() {
 		Common.sound = true;

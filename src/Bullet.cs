@@ -16,7 +16,7 @@ public class Bullet : MonoBehaviour {
 		// second along local z.
 		if(Time.realtimeSinceStartup - startTime < 2.0f)
 		{
-			transform.Translate(new Vector3(0,0,1) * 0.8f * Time.deltaTime);
+			transform.Translate(Vector3.forward * 0.8f * Time.deltaTime);
 		}
 		else
 		{

@@ -128,9 +128,9 @@ public class CalnorenBase : MonoBehaviour {
 	
 	public void RotateFollowing(GameObject _gameobject,Vector3 _touchPosition){
 		 Vector3 direction = _touchPosition - transform.position;
-	     // 57.29578 converts radians to degrees. The added 90 turns the object's up axis, not its
-	     // right axis, toward the point. The direction is measured from this component's position.
-	     float angle = Mathf.Atan2(direction.y, direction.x)* 57.29578f + 90;
+	     // The added 90 turns the object's up axis, not its right axis, toward the point. The
+	     // direction is measured from this component's position.
+	     float angle = Mathf.Atan2(direction.y, direction.x)* Mathf.Rad2Deg + 90;
 	     _gameobject.transform.rotation= Quaternion.AngleAxis (angle, Vector3.forward);
 	}
 	
@@ -164,7 +164,7 @@ public class CalnorenBase : MonoBehaviour {
 			GameObject obj=Instantiate(_object) as GameObject;
 			obj.transform.parent=_parent.transform;
 			obj.transform.localPosition=Vector3.zero;
-			obj.transform.localScale=new Vector3(1,1,1);
+			obj.transform.localScale=Vector3.one;
 			_list.Add(obj);
 			obj.SetActive(false);
 		}

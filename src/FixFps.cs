@@ -18,7 +18,7 @@ public class FixFps : MonoBehaviour {
 			QualitySettings.shadowCascades = 2;
 			QualitySettings.shadowDistance = 70;
 		}
-		Screen.sleepTimeout = -1;//never sleeps
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 		// Use this for initialization
 		void Start () {

@@ -45,6 +45,7 @@ namespace UnityEngine {
 	}
 
 	public static class Mathf {
+		public const float Rad2Deg = 57.29578f;
 		public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
 		public static int Min(int a, int b) { return Math.Min(a, b); }
 		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
@@ -62,6 +63,10 @@ namespace UnityEngine {
 
 	public static class Screen {
 		public static int width = 640, height = 1136, sleepTimeout;
+	}
+
+	public static class SleepTimeout {
+		public const int NeverSleep = -1;
 	}
 
 	public enum RuntimePlatform { Android, WindowsPlayer }

@@ -150,8 +150,7 @@ public class CalnorenBase : MonoBehaviour {
 	public Vector2 ratioScreen()
 	{
 		// Ratio against a 1136x640 reference. A 2272x1280 screen gives 2 on both axes.
-		Vector2 size=new Vector2(Screen.width/1136.0f,Screen.height/640.0f);
-		return size;
+		return new Vector2(Screen.width/1136.0f,Screen.height/640.0f);
 	}
 	
 	//Tạo bộ mảng thay vì  Instantiate nhiều lần.

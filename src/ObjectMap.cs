@@ -11,12 +11,12 @@ public class ObjectMap {
 	/// <summary>
 	/// Values are parsed as Int16, so anything outside -32768..32767 throws.
 	/// </summary>
-	public ObjectMap( List<string> stringMap, string a,string b,string c,string d,string e){
-			speed=Int16.Parse(a);
-			type=Int16.Parse(b);
-			win=Int16.Parse(c);
-			que=Int16.Parse(d);
-			bong=Int16.Parse(e);
+	public ObjectMap( List<string> stringMap, string _speed,string _type,string _win,string _que,string _bong){
+			speed=Int16.Parse(_speed);
+			type=Int16.Parse(_type);
+			win=Int16.Parse(_win);
+			que=Int16.Parse(_que);
+			bong=Int16.Parse(_bong);
 	}
 	
 }
